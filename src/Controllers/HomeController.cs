@@ -13,7 +13,7 @@ namespace Online_Ralrorio_Reservation_System.Controllers
         OnlineReservationEntities cx = new OnlineReservationEntities();
         public HomeController()
         {
-
+            ih = new Home();
         }
         public HomeController(Ihome ihome)
         {

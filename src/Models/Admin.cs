@@ -39,7 +39,7 @@ namespace Online_Ralrorio_Reservation_System.Models
         }
         public bool updateConfirm(BusInfo b)
         {
-            cx.Entry(b).State = System.Data.EntityState.Modified;
+            cx.Entry(b).State = System.Data.Entity.EntityState.Modified;
             if (cx.SaveChanges() > 0)
             {
                 return true;

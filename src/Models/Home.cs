@@ -96,7 +96,7 @@ namespace Online_Ralrorio_Reservation_System.Models
             return 3;
             
         }
-        public List<Object> inquiry(int receivedNic)
+        public List<AnonymousObject> inquiry(int receivedNic)
         {
             int nicIn = receivedNic;
             OnlineReservationEntities myReservation = new OnlineReservationEntities();
@@ -114,10 +114,10 @@ namespace Online_Ralrorio_Reservation_System.Models
                     tfare=z.x.totalFare
 
                 });
-            List<Object> dummyHolder = new List<Object>();
+            List<AnonymousObject> dummyHolder = new List<AnonymousObject>();
             foreach(var a in testQuery)
             {
-                dynamic item = new ExpandoObject();
+                AnonymousObject item = new AnonymousObject();
                 item.id = a.id;
                 item.bus_id = a.bid;
                 item.date = a.d;

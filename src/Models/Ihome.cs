@@ -8,7 +8,7 @@ namespace Online_Ralrorio_Reservation_System.Models
     {
         string[] addition(string [] array);
         int updation(string[] array);
-        List<Object> inquiry(int receivedNic);
+        List<AnonymousObject> inquiry(int receivedNic);
         bool validate(int nic);
         bool SignupConfirm(Member m);
         bool SigninConfirm(String mail,String pass);
