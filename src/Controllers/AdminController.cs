@@ -1,5 +1,4 @@
 using Online_Ralrorio_Reservation_System.Models;
-using System;
 using System.IO;
 using System.Web;
 using System.Web.Mvc;
