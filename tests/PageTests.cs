@@ -22,7 +22,15 @@ namespace Tests
                 { "/Home/Agenda", "<h2>Agenda</h2>" },
                 { "/Home/Contact", "<h2>Contact</h2>" },
                 { "/Home/About", "<h2>About</h2>" },
-                { "/Home/SigninOption", "<a href=\"/Home/Signup\">Sign up</a>" }
+                { "/Home/SigninOption", "<a href=\"/Home/Signup\">Sign up</a>" },
+                { "/Home/Signup", "/Home/checkName?nic=" },
+                { "/Home/Reservation", "action=\"/Home/Reservation1\"" },
+                { "/Home/Cancellation", "action=\"/Home/Cancellation1\"" },
+                { "/Home/BusSchedule", "/Home/getSchedule" },
+                { "/Home/SeatInq", "action=\"/Home/Inq\"" },
+                { "/Home/SeatInquiryByNIC", "action=\"/Home/SeatInquired\"" },
+                { "/Admin/AddBus", "id=\"OriginalBusId\"" },
+                { "/Admin/Upload", "enctype=\"multipart/form-data\"" }
             };
             for (int i = 0; i < pages.GetLength(0); i++)
             {
