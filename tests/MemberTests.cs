@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace Tests
@@ -12,7 +13,7 @@ namespace Tests
             this.site = site;
         }
 
-        static string[] Member(string nic, string fname)
+        internal static string[] Member(string nic, string fname)
         {
             return new[] { "nic", nic, "fname", fname, "lname", "Perera", "email", nic + "@mail.lk", "pass", "secret1", "pcode", "10100", "tphone", "0771234567" };
         }
@@ -22,6 +23,7 @@ namespace Tests
         {
             var browser = site.NewBrowser();
             browser.Post("/Home/Signup", Member("1001", "Nimal"));
+            Assert.DoesNotContain("secret1", File.ReadAllText(site.Database));
             Assert.Equal("false", browser.Get("/Home/checkName?nic=1001"));
             Assert.Equal("true", browser.Get("/Home/checkName?nic=1002"));
             string wrong = browser.Post("/Home/Sign", "email", "1001@mail.lk", "pass", "wrong11");

@@ -13,10 +13,19 @@ namespace Tests
             this.site = site;
         }
 
+        // A browser signed in as a new member of this NIC
+        Browser SignedIn(string nic)
+        {
+            var browser = site.NewBrowser();
+            browser.Post("/Home/Signup", MemberTests.Member(nic, "Kamal"));
+            browser.Post("/Home/Sign", "email", nic + "@mail.lk", "pass", "secret1");
+            return browser;
+        }
+
         [Fact]
         public void SeatsAreReservedFoundAndCancelled()
         {
-            var browser = site.NewBrowser();
+            var browser = SignedIn("2001");
             browser.Post("/Admin/AddBus", "source", "Kandy", "destination", "Badulla", "deptime", "13:00", "arrtime", "18:00", "seat", "40", "Fare", "250", "OriginalBusId", "RES1");
             string reserved = browser.Post("/Home/Reservation1", "nic", "2001", "seat", "3", "source", "Kandy", "destination", "Badulla", "date", "2026-12-24", "deptime", "13:00");
             Assert.Contains("on bus RES1", reserved);
@@ -34,12 +43,21 @@ namespace Tests
         }
 
         [Fact]
-        public void CancellationRefusesAWrongSerialAndTooManySeats()
+        public void ReservationAndCancellationRefuseWhatTheyCannotDo()
         {
-            var browser = site.NewBrowser();
+            var browser = SignedIn("2002");
             browser.Post("/Admin/AddBus", "source", "Galle", "destination", "Ella", "deptime", "05:30", "arrtime", "12:00", "seat", "20", "Fare", "500", "OriginalBusId", "RES2");
-            browser.Post("/Home/Reservation1", "nic", "2002", "seat", "2", "source", "Galle", "destination", "Ella", "date", "2026-12-25", "deptime", "05:30");
+            string[] trip = { "nic", "2002", "seat", "21", "source", "Galle", "destination", "Ella", "date", "2026-12-25", "deptime", "05:30" };
+            Assert.Contains("No bus from Galle to Ella departing at 05:30 has 21 seats free", browser.Post("/Home/Reservation1", trip));
+            trip[3] = "2";
+            trip[7] = "Jaffna";
+            Assert.Contains("No bus from Galle to Jaffna", browser.Post("/Home/Reservation1", trip));
+            trip[7] = "Ella";
+            browser.Post("/Home/Reservation1", trip);
+            Assert.Contains("\"seat\":18,\"Fare\":500,\"OriginalBusId\":\"RES2\"", browser.Post("/Home/getSchedule"));
             string serial = Regex.Match(browser.Post("/Home/Inq", "nic", "2002"), "<td>(\\d+)</td><td>RES2</td>").Groups[1].Value;
+            Assert.Contains("<h2>Sign in</h2>", site.NewBrowser().Post("/Home/Cancellation1", "serial", serial, "seat", "1"));
+            Assert.Contains("Your Serial # is incorrect", SignedIn("2003").Post("/Home/Cancellation1", "serial", serial, "seat", "1"));
             Assert.Contains("Your Serial # is incorrect", browser.Post("/Home/Cancellation1", "serial", "9999", "seat", "1"));
             Assert.Contains("You are submitting seat count more than you have reserved", browser.Post("/Home/Cancellation1", "serial", serial, "seat", "3"));
         }

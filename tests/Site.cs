@@ -15,11 +15,12 @@ namespace Tests
     {
         readonly Process start;
         readonly string url;
+        public readonly string Database;
 
         public Site()
         {
             string here = AppDomain.CurrentDomain.BaseDirectory, root = Path.GetFullPath(Path.Combine(here, "../../../.."));
-            File.Delete(Path.Combine(root, "src/App_Data/OnlineReservation.db"));
+            File.Delete(Database = Path.Combine(root, "src/App_Data/OnlineReservation.db"));
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;

@@ -62,8 +62,8 @@ namespace Online_Ralrorio_Reservation_System.Controllers
         public JsonResult checkName()
         {
             //obtained Nic for comparing with database records
-            int nic = int.Parse(Request["nic"]);
-            bool val = ih.validate(nic); //for checking weter the nic is valid or not
+            int nic;
+            bool val = int.TryParse(Request["nic"], out nic) && ih.validate(nic); //for checking weter the nic is valid or not
             if (val)
             {
                 return Json(true, JsonRequestBehavior.AllowGet);
@@ -83,9 +83,13 @@ namespace Online_Ralrorio_Reservation_System.Controllers
         [HttpPost]
         public ActionResult Cancellation1()
         {
+            if (Session["nic"] == null)
+            {
+                return RedirectToAction("Signin");
+            }
             string serialNo = Request["serial"];
             string seatNo = Request["seat"];
-            String[] givenVal = { serialNo,seatNo };
+            String[] givenVal = { serialNo,seatNo,Session["nic"].ToString() };
             int res = ih.updation(givenVal);
             if (res == 1)
             {
@@ -151,12 +155,13 @@ namespace Online_Ralrorio_Reservation_System.Controllers
             bool res=ih.SigninConfirm(mail,pass);
             if (res)
             {
-                var qry = from m in cx.Members
-                          where m.email.Equals(mail)
-                          select m.fname;
+                var qry = from m in cx.Members.Where(y => y.email.Equals(mail)).AsEnumerable()
+                          where m.pass == Home.HashPass(pass, m.pass)
+                          select m;
                 foreach (var x in qry)
                 {
-                    Session["name"] = x;
+                    Session["name"] = x.fname;
+                    Session["nic"] = x.nic;
                     k = 1;
                 }
                 if (k == 1)
@@ -211,6 +216,11 @@ namespace Online_Ralrorio_Reservation_System.Controllers
         {
             Session.Clear();
             return RedirectToAction("Index");
+        }
+        protected override void Dispose(bool disposing)
+        {
+            cx.Dispose();
+            base.Dispose(disposing);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Dynamic;
 using System.Linq;
+using System.Security.Cryptography;
 
 namespace Online_Ralrorio_Reservation_System.Models
 {
@@ -16,7 +17,7 @@ namespace Online_Ralrorio_Reservation_System.Models
             String date = array[4];
             String deptime = array[5];
             String busId1 = "";
-            OnlineReservationEntities myReservation = new OnlineReservationEntities();
+            using OnlineReservationEntities myReservation = new OnlineReservationEntities();
             var beforeQuery = from m in myReservation.BusInfoes where m.source.Equals(source) where m.destination.Equals(destination) where m.deptime.Equals(deptime) select m.OriginalBusId;
             foreach(var c in beforeQuery)
             {
@@ -32,6 +33,10 @@ namespace Online_Ralrorio_Reservation_System.Models
             }
             int totalFare = noOfSeats * fare;
             BusInfo bus = myReservation.BusInfoes.Find(busId1);
+            if (bus == null || noOfSeats > seats)
+            {
+                return new String[] { "false", busId1, "0" };
+            }
             bus.seat = seats - noOfSeats;
             myReservation.SaveChanges();
             seatReservation sr = new seatReservation();
@@ -50,12 +55,13 @@ namespace Online_Ralrorio_Reservation_System.Models
         {
             int serialNo = Int32.Parse(array[0]);
             int noOfSeats = Int32.Parse(array[1]);
+            int nic = Int32.Parse(array[2]);
             int pastSeatsBooked = 0;
             int pastTotalFare = 0;
             int tFare = 0;
             String busid1 = "";
-            OnlineReservationEntities myReservation=new OnlineReservationEntities();
-            var checking = from m in myReservation.seatReservations where m.Id == serialNo select new { busid = m.busId, tFare = m.totalFare, noOfSeats = m.noOfSeats };
+            using OnlineReservationEntities myReservation = new OnlineReservationEntities();
+            var checking = from m in myReservation.seatReservations where m.Id == serialNo && m.nic == nic select new { busid = m.busId, tFare = m.totalFare, noOfSeats = m.noOfSeats };
             foreach (var c in checking)
             {
                 busid1 = c.busid;
@@ -99,7 +105,7 @@ namespace Online_Ralrorio_Reservation_System.Models
         public List<AnonymousObject> inquiry(int receivedNic)
         {
             int nicIn = receivedNic;
-            OnlineReservationEntities myReservation = new OnlineReservationEntities();
+            using OnlineReservationEntities myReservation = new OnlineReservationEntities();
             var testQuery = myReservation.seatReservations.Join( myReservation.BusInfoes, x=>x.busId, y=>y.OriginalBusId, (x, y) => new {x, y} )
                 .Where(h=>h.x.nic==nicIn)
                 .Select(z => new
@@ -134,7 +140,7 @@ namespace Online_Ralrorio_Reservation_System.Models
 
         public bool validate(int val)
         {
-            OnlineReservationEntities m = new OnlineReservationEntities();
+            using OnlineReservationEntities m = new OnlineReservationEntities();
             Member o = m.Members.Find(val);
             if(o!= null)
             {
@@ -144,7 +150,11 @@ namespace Online_Ralrorio_Reservation_System.Models
         }
         public bool SignupConfirm(Member m)
         {
-            OnlineReservationEntities o = new OnlineReservationEntities();
+            using OnlineReservationEntities o = new OnlineReservationEntities();
+            byte[] salt = new byte[16];
+            RandomNumberGenerator.Create().GetBytes(salt);
+            m.pass = HashPass(m.pass, Convert.ToBase64String(salt));
+            o.Configuration.ValidateOnSaveEnabled = false; // the hash is longer than the password's own limit
             o.Members.Add(m);
             if(o.SaveChanges()>0)
             {
@@ -155,9 +165,9 @@ namespace Online_Ralrorio_Reservation_System.Models
         }
         public bool SigninConfirm(String mail, String pass)
         {
-            OnlineReservationEntities o = new OnlineReservationEntities();
+            using OnlineReservationEntities o = new OnlineReservationEntities();
             bool flag = false;
-            var data = from a in o.Members where a.email.Equals(mail) && a.pass.Equals(pass) select a.fname;
+            var data = from a in o.Members.Where(x => x.email.Equals(mail)).AsEnumerable() where a.pass == HashPass(pass, a.pass) select a.fname;
             foreach (var b in data)
             {
                 if (b.Length > 0)
@@ -174,6 +184,15 @@ namespace Online_Ralrorio_Reservation_System.Models
                 return true;
             }
             return false;
+        }
+        // The salt, then the PBKDF2 hash of pass with that salt; salt may be a stored value of this form
+        public static string HashPass(String pass, String salt)
+        {
+            salt = salt.Split(':')[0];
+            using (Rfc2898DeriveBytes hash = new Rfc2898DeriveBytes(pass, Convert.FromBase64String(salt), 10000))
+            {
+                return salt + ":" + Convert.ToBase64String(hash.GetBytes(32));
+            }
         }
     }
 }
