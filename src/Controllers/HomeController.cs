@@ -47,14 +47,14 @@ namespace Online_Ralrorio_Reservation_System.Controllers
 
             string[] result = ih.addition(queryData);            
 
-            ViewBag.b = seat;
-            ViewBag.c = source;
-            ViewBag.d = destination;
-            ViewBag.e = date;
-            ViewBag.f = deptime;
-            ViewBag.g = result[0];
-            ViewBag.h = result[1];
-            ViewBag.i = result[2];
+            ViewBag.seat = seat;
+            ViewBag.source = source;
+            ViewBag.destination = destination;
+            ViewBag.date = date;
+            ViewBag.deptime = deptime;
+            ViewBag.reserved = result[0];
+            ViewBag.busId = result[1];
+            ViewBag.totalFare = result[2];
 
             return View();
 
@@ -93,15 +93,15 @@ namespace Online_Ralrorio_Reservation_System.Controllers
             int res = ih.updation(givenVal);
             if (res == 1)
             {
-                ViewBag.x = "Your Serial # is incorrect";
+                ViewBag.serialError = "Your Serial # is incorrect";
             }
             else if (res == 2)
             {
-                ViewBag.y = "You are submitting seat count more than you have reserved";
+                ViewBag.seatError = "You are submitting seat count more than you have reserved";
             }
             else if (res == 3)
             {
-                ViewBag.z = "You have successfully cancelled your seats";
+                ViewBag.cancelled = "You have successfully cancelled your seats";
             }
 
             return View();
