@@ -128,7 +128,7 @@ namespace Online_Ralrorio_Reservation_System.Controllers
             int nic = int.Parse(Request["nic"]);
             //List<date, nos, source, dest, depTime , fare>
             List<AnonymousObject> obj = ih.inquiry(nic);
-            return View(obj.ToList());
+            return View(obj);
         }
         public ActionResult SeatInq()
         {
@@ -210,7 +210,7 @@ namespace Online_Ralrorio_Reservation_System.Controllers
             //List<date, nos, source, dest, depTime, fare>
             var obj = ih.inquiry(nic);
             
-            return View(obj.ToList());
+            return View(obj);
         }
         public ActionResult logout()
         {

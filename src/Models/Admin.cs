@@ -14,9 +14,8 @@ namespace Online_Ralrorio_Reservation_System.Models
             var qry = (from x in cx.BusInfoes
                        where x.OriginalBusId.Equals(val)
                        select x.OriginalBusId).ToList();
-            int n = qry.Count;
             //if it exists then we will export data to database bcoz no duplication should be done...
-            if (n > 0)
+            if (qry.Count > 0)
             {
                 return false;
             }
@@ -34,8 +33,7 @@ namespace Online_Ralrorio_Reservation_System.Models
         }
         public BusInfo update(string busid)
         {
-            BusInfo b = cx.BusInfoes.Find(busid);
-            return b;
+            return cx.BusInfoes.Find(busid);
         }
         public bool updateConfirm(BusInfo b)
         {

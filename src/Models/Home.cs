@@ -42,14 +42,12 @@ namespace Online_Ralrorio_Reservation_System.Models
             seatReservation sr = new seatReservation();
             sr.busId = busId1;
             sr.nic = nic;
-            sr.date = array[4];
+            sr.date = date;
             sr.noOfSeats = noOfSeats;
             sr.totalFare = totalFare;
             myReservation.seatReservations.Add(sr);
             myReservation.SaveChanges();
-            String s=totalFare.ToString();
-            String[] returndata = { "true", busId1,s};
-            return returndata;
+            return new String[] { "true", busId1, totalFare.ToString() };
         }
         public int updation(string [] array)
         {
@@ -65,8 +63,8 @@ namespace Online_Ralrorio_Reservation_System.Models
             foreach (var c in checking)
             {
                 busid1 = c.busid;
-                pastSeatsBooked = (int)c.noOfSeats;
-                tFare = (int)c.tFare;
+                pastSeatsBooked = c.noOfSeats;
+                tFare = c.tFare;
             }
             if (pastSeatsBooked == 0 && tFare == 0)
             {
@@ -81,8 +79,8 @@ namespace Online_Ralrorio_Reservation_System.Models
             int currentNoOfSeats = 0; int fare = 0;
             foreach(var c in beforeQuery)
             {
-                currentNoOfSeats = (int)c.currentSeats;
-                fare = (int)c.fare;
+                currentNoOfSeats = c.currentSeats;
+                fare = c.fare;
             }
             BusInfo b = myReservation.BusInfoes.Find(busid1);
             b.seat = currentNoOfSeats + noOfSeats;
@@ -104,10 +102,9 @@ namespace Online_Ralrorio_Reservation_System.Models
         }
         public List<AnonymousObject> inquiry(int receivedNic)
         {
-            int nicIn = receivedNic;
             using OnlineReservationEntities myReservation = new OnlineReservationEntities();
             var testQuery = myReservation.seatReservations.Join( myReservation.BusInfoes, x=>x.busId, y=>y.OriginalBusId, (x, y) => new {x, y} )
-                .Where(h=>h.x.nic==nicIn)
+                .Where(h=>h.x.nic==receivedNic)
                 .Select(z => new
                 {
                     id=z.x.Id,
@@ -179,7 +176,7 @@ namespace Online_Ralrorio_Reservation_System.Models
                     flag = false;
                 }
             }
-            if (flag == true)
+            if (flag)
             {
                 return true;
             }
