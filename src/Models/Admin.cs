@@ -9,10 +9,10 @@ namespace Online_Ralrorio_Reservation_System.Models
     public class Admin:Iadmin
     {
         OnlineReservationEntities cx = new OnlineReservationEntities();
-        public bool validate(string val)
+        public bool validate(string busid)
         {
             var qry = (from x in cx.BusInfoes
-                       where x.OriginalBusId.Equals(val)
+                       where x.OriginalBusId.Equals(busid)
                        select x.OriginalBusId).ToList();
             //if it exists then we will export data to database bcoz no duplication should be done...
             if (qry.Count > 0)

@@ -103,7 +103,7 @@ namespace Online_Ralrorio_Reservation_System.Models
         public List<AnonymousObject> inquiry(int receivedNic)
         {
             using OnlineReservationEntities myReservation = new OnlineReservationEntities();
-            var testQuery = myReservation.seatReservations.Join( myReservation.BusInfoes, x=>x.busId, y=>y.OriginalBusId, (x, y) => new {x, y} )
+            var query = myReservation.seatReservations.Join( myReservation.BusInfoes, x=>x.busId, y=>y.OriginalBusId, (x, y) => new {x, y} )
                 .Where(h=>h.x.nic==receivedNic)
                 .Select(z => new
                 {
@@ -117,8 +117,8 @@ namespace Online_Ralrorio_Reservation_System.Models
                     tfare=z.x.totalFare
 
                 });
-            List<AnonymousObject> dummyHolder = new List<AnonymousObject>();
-            foreach(var a in testQuery)
+            List<AnonymousObject> reservations = new List<AnonymousObject>();
+            foreach(var a in query)
             {
                 AnonymousObject item = new AnonymousObject();
                 item.id = a.id;
@@ -129,17 +129,17 @@ namespace Online_Ralrorio_Reservation_System.Models
                 item.destination = a.des;
                 item.departTime = a.dti;
                 item.fare = a.tfare;
-                dummyHolder.Add(item);
+                reservations.Add(item);
             }
-            return dummyHolder;
+            return reservations;
         }
 
 
-        public bool validate(int val)
+        public bool validate(int nic)
         {
-            using OnlineReservationEntities m = new OnlineReservationEntities();
-            Member o = m.Members.Find(val);
-            if(o!= null)
+            using OnlineReservationEntities myReservation = new OnlineReservationEntities();
+            Member member = myReservation.Members.Find(nic);
+            if(member!= null)
             {
                 return false;
             }
